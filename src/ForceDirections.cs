@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEditor;
+
+/// <summary>
+/// One value per screen direction.
+/// </summary>
+public enum ForceDirections {UP,DOWN,LEFT,RIGHT};
