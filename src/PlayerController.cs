@@ -215,13 +215,15 @@ public class PlayerController : MonoBehaviour
 				// with force scaled by half its mass.
 				if(Input.GetKeyDown(KeyCode.Mouse1) && Vector2.Distance(prop.transform.position, v_target) < attractionPower)
 				{
+					// A prop without PropData is tossed by its body's own mass, as the drops keep it.
+					float mass = prop.GetComponent<PropData>() != null ? prop.GetComponent<PropData>().mass : prop.rigidbody2D.mass;
 					if(v_target.x >= gameObject.transform.position.x)
 					{
-						prop.rigidbody2D.AddForce(Vector2.right * tossingPower * (prop.GetComponent<PropData>().mass/2));
+						prop.rigidbody2D.AddForce(Vector2.right * tossingPower * (mass/2));
 					}
 					if(v_target.x < gameObject.transform.position.x)
 					{
-						prop.rigidbody2D.AddForce(Vector2.right * -tossingPower * (prop.GetComponent<PropData>().mass/2));
+						prop.rigidbody2D.AddForce(Vector2.right * -tossingPower * (mass/2));
 					}
 					if(!windTossPlay)
 					{

@@ -87,13 +87,14 @@ public class PlayerTests : Scene
 	}
 
 	[Theory]
-	[InlineData(1)]
-	[InlineData(-1)]
-	public void Mouse1TossesAPropTowardTheCursorsSide(float side)
+	[InlineData(1, true)]
+	[InlineData(-1, true)]
+	[InlineData(1, false)]
+	public void Mouse1TossesAPropTowardTheCursorsSide(float side, bool withData)
 	{
 		Load(PlayLevel);
 		controller.hasWand = true;
-		GameObject prop = Prop(side * 0.6f, 0.6f, 4);
+		GameObject prop = withData ? Prop(side * 0.6f, 0.6f, 4) : Make("prop", "PropMove", side * 0.6f, 0.6f);
 		Aim(side * 0.6f, 0.6f);
 		Run(1, KeyCode.Mouse0);
 		Run(1, KeyCode.Mouse0, KeyCode.Mouse1);
