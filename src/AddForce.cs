@@ -44,7 +44,7 @@ public class AddForce : MonoBehaviour
 					}
 					break;
 				case ForceDirections.RIGHT:
-					rigidbody2D.AddForce(new Vector2(1,0) * forceToAdd);
+					rigidbody2D.AddForce(Vector2.right * forceToAdd);
 					if(addTorque)
 					{
 						rigidbody2D.AddTorque(-forceToAdd/2);
