@@ -1,5 +1,5 @@
-// The start: does the host's part. It lays out the levels in code, as their scenes would, and plays
-// frames from standard input. Each line: a number of frames, then the keys held during them
+// Does the host's part: it lays out the levels in code, as their scenes would, and plays frames
+// from standard input. Each line: a number of frames, then the keys held during them
 // (KeyCode names) and, optionally, the mouse position in pixels.
 using System;
 using System.Collections.Generic;
